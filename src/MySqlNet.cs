@@ -68,7 +68,7 @@ namespace BuildSQL
             MySqlConnection conn = new MySqlConnection(ni.ConnectionString);
             conn.Open();
             // 利用字符串来传递限定的值
-            DataTable Tables = conn.GetSchema("Columns", new String[] {ni.DataBaseName, null, node.Text, null });
+            DataTable Tables = conn.GetSchema("Columns", new String[] {null, ni.DataBaseName, node.Text, null });
             List<string> pks=  getPrimaryKey(node, node.Text);
             node.Nodes.Clear();
             foreach (DataRow r in Tables.Rows)
@@ -86,9 +86,9 @@ namespace BuildSQL
                 {
                     tempNode.ImageKey = "column";
                 }
-                // Text ends as "name(PK,type(size))"; the extra parenthesis closes the one opened
-                // after the name.
-                tempNode.Text = tempNode.Text + r["type_name"]+"("+r["column_size"]+"))";
+                // Text ends as "name(PK,type(size))": column_type already holds the size, as in
+                // "int(11)", and the extra parenthesis closes the one opened after the name.
+                tempNode.Text = tempNode.Text + r["column_type"]+")";
                 NodeInfor childInfor = new NodeInfor(ni);
                 childInfor.NodeType = "column";
                 tempNode.Tag = childInfor;
@@ -106,7 +106,7 @@ namespace BuildSQL
             conn.Open();
             // Every index column is listed; only rows whose index name is "primary" (case and
             // spaces ignored) count as key columns, in index order.
-            DataTable Tables = conn.GetSchema("Indexes", new String[] { ni.DataBaseName,null, tableName, null });
+            DataTable Tables = conn.GetSchema("IndexColumns", new String[] { null, ni.DataBaseName, tableName, null });
             foreach (DataRow r in Tables.Rows)
             {
                 if (r["index_name"].ToString().ToLower().Trim()=="primary")
