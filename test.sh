@@ -44,4 +44,9 @@ if [ -S "$data/mysqld.sock" ]; then
 fi
 
 dotnet build src/BuildSQL.csproj
-dotnet test tests/BuildSQL.Tests
+# The export tests open Windows Forms dialogs, so they need a display.
+if [ -n "$DISPLAY" ]; then
+    dotnet test tests/BuildSQL.Tests
+else
+    xvfb-run -a dotnet test tests/BuildSQL.Tests
+fi
