@@ -3,7 +3,8 @@ using System;
 namespace BuildSQL
 {
     /// <summary>
-    /// Per-node data kept in TreeNode.Tag. In the code here NodeType is "db", "table" or "column".
+    /// Per-node data kept in TreeNode.Tag. NodeType is "server" (a root node of Main), "db", "table"
+    /// or "column".
     /// </summary>
     class NodeInfor
     {

@@ -17,6 +17,7 @@ namespace BuildSQL.Tests
         public static readonly string Host = Environment.GetEnvironmentVariable("BUILDSQL_DB_HOST") ?? "127.0.0.1";
         public static readonly string User = Environment.GetEnvironmentVariable("BUILDSQL_DB_USER") ?? "buildsql";
         public static readonly string Password = Environment.GetEnvironmentVariable("BUILDSQL_DB_PASSWORD") ?? "buildsql";
+        private static readonly string ConnectionString = "Server=" + Host + ";User Id=" + User + ";Password=" + Password + ";";
 
         static TestDb()
         {
@@ -28,7 +29,7 @@ namespace BuildSQL.Tests
 
         public static void Execute(params string[] sqls)
         {
-            using (MySqlConnection conn = new MySqlConnection("Server=" + Host + ";User Id=" + User + ";Password=" + Password + ";"))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
                 conn.Open();
                 foreach (string sql in sqls)
@@ -38,7 +39,7 @@ namespace BuildSQL.Tests
 
         public static object Scalar(string sql)
         {
-            using (MySqlConnection conn = new MySqlConnection("Server=" + Host + ";User Id=" + User + ";Password=" + Password + ";"))
+            using (MySqlConnection conn = new MySqlConnection(ConnectionString))
             {
                 conn.Open();
                 return new MySqlCommand(sql, conn).ExecuteScalar();
