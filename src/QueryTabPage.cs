@@ -367,10 +367,10 @@ namespace BuildSQL
                 rtbSQL.Select(iStart, s.Length);
                 rtbSQL.SelectionColor = Color.Blue;
                 rtbSQL.SelectedText = rtbSQL.SelectedText.ToUpper();
+                // Assigning SelectedText leaves the caret after the word. Resetting the colour here
+                // makes the text typed next use the default colour.
+                rtbSQL.SelectionColor = System.Drawing.SystemColors.WindowText;
             }
-            // Assigning SelectedText leaves the caret after the word. Resetting the colour here
-            // makes the text typed next use the default colour.
-            rtbSQL.SelectionColor = System.Drawing.SystemColors.WindowText;
         }
         private void formatSQL()
         {
