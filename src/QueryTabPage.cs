@@ -322,7 +322,7 @@ namespace BuildSQL
                 return;
             }
             foreach (DataGridViewRow row in this.dataGridView.SelectedRows)
-                this.dataGridView.Rows.Remove(row);
+                ((DataRowView)row.DataBoundItem).Delete();
             this.tsbUpdate.Enabled = true;
         }
         private void tsbInsert_Click(object sender, EventArgs e)
