@@ -345,8 +345,9 @@ namespace BuildSQL
             {
                 PublicCall myCall = new PublicCall();
                 // The whole bound table is passed, including rows added, edited and deleted since
-                // the last query.
+                // the last query or the last successful update.
                 myCall.update((TreeNode)this.Tag, dt);               
+                dt.AcceptChanges();
                 this.rtbLog.Text = "更新成功！";
                 // Both success and failure show the info tab.
                 tabControl.SelectedIndex = 1;
