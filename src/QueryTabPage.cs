@@ -366,10 +366,19 @@ namespace BuildSQL
                 // Select moves the caret. In KeyDown the word ends at the caret, so the space
                 // still lands after it.
                 rtbSQL.Select(iStart, s.Length);
+                string upper = rtbSQL.SelectedText.ToUpper();
+                // The upper-case word goes in after the old one, which is then removed: Mono's
+                // RichTextBox loses its colours, and later fails to paint, when the text at the end
+                // of a line is replaced in one step.
+                rtbSQL.Select(iStart + s.Length, 0);
+                rtbSQL.SelectedText = upper;
+                rtbSQL.Select(iStart, s.Length);
+                rtbSQL.SelectedText = "";
+                rtbSQL.Select(iStart, s.Length);
                 rtbSQL.SelectionColor = Color.Blue;
-                rtbSQL.SelectedText = rtbSQL.SelectedText.ToUpper();
-                // Assigning SelectedText leaves the caret after the word. Resetting the colour here
-                // makes the text typed next use the default colour.
+                // With the caret after the word, resetting the colour here makes the text typed
+                // next use the default colour.
+                rtbSQL.Select(iStart + s.Length, 0);
                 rtbSQL.SelectionColor = System.Drawing.SystemColors.WindowText;
             }
         }
