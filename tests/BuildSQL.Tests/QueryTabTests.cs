@@ -19,7 +19,7 @@ namespace BuildSQL.Tests
         {
             QueryTabPage page = new QueryTabPage();
             page.Tag = TestDb.Open("net", "buildsql_test", table);
-            page.keys = new List<string> { "select", "from", "where", "order", "by" };
+            page.keys = new List<string> { "select", "from", "where", "order", "by", "is", "not", "null" };
             TabControl tabs = new TabControl();
             tabs.Dock = DockStyle.Fill;
             tabs.TabPages.Add(page);
@@ -65,7 +65,7 @@ namespace BuildSQL.Tests
                     wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, msg, (IntPtr)key, IntPtr.Zero) });
                     Application.DoEvents();
                 };
-                foreach (string sql in new[] { "select name,id from users where id > 0 order by id", "select * from users" })
+                foreach (string sql in new[] { "select name,id from users where name is not null order by id", "select name from users where id > 0", "select * from users" })
                 {
                     editor.SelectAll();
                     send(0x0102, '\b');
