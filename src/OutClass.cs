@@ -97,7 +97,8 @@ namespace BuildSQL
             class_define = "Imports System\r\nImports System.Data\r\n\r\n\r" +
                 "''' <summary>\r\n''' 数据库表" + tableName + "所对应的实体类\r\n''' </summary>\r\n" +
                 "Public Class " + tableName + "Entity\r\n\r\n";
-            function_construct = "    public Sub " + tableName + "Entity()\r\n";
+            // A VB class's constructor is always Sub New, whatever the class is named.
+            function_construct = "    Public Sub New()\r\n";
             foreach (string s in controlTexts)
             {
                 string lower_s = Base.FirstCharLower(s);

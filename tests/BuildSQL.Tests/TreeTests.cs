@@ -43,7 +43,9 @@ namespace BuildSQL.Tests
                 columns.Add(column.ColumnName);
             OutClass classes = new OutClass();
             Assert.Contains("public String name\r\n", classes.OutEntityCClass(users.Text, columns));
-            Assert.Contains("Public Property name As String", classes.OutEntityVBClass(users.Text, columns));
+            string vb = classes.OutEntityVBClass(users.Text, columns);
+            Assert.Contains("Public Property name As String", vb);
+            Assert.Contains("Public Sub New()\r\n        m_id=\"\"", vb);
             Assert.Contains("public String getname()", classes.OutEntityJavaClass(users.Text, columns));
         }
 
