@@ -327,9 +327,9 @@ namespace BuildSQL
         }
         private void tsbInsert_Click(object sender, EventArgs e)
         {
-            // Requires a query to have run first. Before that, DataSource is null and the Add
-            // below throws.
+            // Before a query has run, DataSource is null and there is no table to add a row to.
             DataTable dt = (DataTable)this.dataGridView.DataSource;
+            if (dt == null) return;
             // The new row is in Added state. Update stays disabled until one of its cells is
             // edited.
             dt.Rows.Add(dt.NewRow());
@@ -451,6 +451,8 @@ namespace BuildSQL
         }
         private void tsmExpSQL_Click(object sender, EventArgs e)
         {
+            // Export_Load reads the table's name, so there is nothing to export before a query has run.
+            if (this.dataGridView.DataSource == null) return;
             Export frmExp = new Export();
             frmExp.dt = (DataTable)this.dataGridView.DataSource;
             frmExp.expType = "sql";

@@ -89,6 +89,10 @@ namespace BuildSQL.Tests
             TestDb.Execute("DROP TABLE IF EXISTS buildsql_test.letters",
                 "CREATE TABLE buildsql_test.letters (id INT PRIMARY KEY, name VARCHAR(20))",
                 "INSERT INTO buildsql_test.letters VALUES (1, 'a'), (2, 'b'), (3, 'c')");
+            // 添加 and 导出至SQL on a tab where no query has run, as 新建查询 on a database opens it.
+            QueryTabPage empty = new QueryTabPage();
+            Click(empty, "tsbInsert_Click");
+            Click(empty, "tsmExpSQL_Click");
             using (Form form = new Form())
             {
                 QueryTabPage page = Open(form, "letters");
