@@ -163,15 +163,21 @@ namespace BuildSQL
             DataSet ds = new DataSet();
             OdbcConnection conn = new OdbcConnection(nodeInfor.ConnectionString);
             conn.Open();
-
-            //选择数据库
-            OdbcCommand myOleDbCommand1 = new OdbcCommand("use " + quoteName(nodeInfor.DataBaseName) + ";", conn);
-            myOleDbCommand1.ExecuteNonQuery();
-            string tableName = baseObj.getTableNameFromSQL(selectSQL);
-            OdbcDataAdapter oda = new OdbcDataAdapter(selectSQL, conn);
-            if (bolAll) oda.Fill(ds, tableName);
-            else oda.Fill(ds, 0, 100, tableName);
-            return ds.Tables[0];
+            try
+            {
+                //选择数据库
+                OdbcCommand myOleDbCommand1 = new OdbcCommand("use " + quoteName(nodeInfor.DataBaseName) + ";", conn);
+                myOleDbCommand1.ExecuteNonQuery();
+                string tableName = baseObj.getTableNameFromSQL(selectSQL);
+                OdbcDataAdapter oda = new OdbcDataAdapter(selectSQL, conn);
+                if (bolAll) oda.Fill(ds, tableName);
+                else oda.Fill(ds, 0, 100, tableName);
+                return ds.Tables[0];
+            }
+            finally
+            {
+                conn.Close();
+            }
         }
 
 
@@ -231,10 +237,11 @@ namespace BuildSQL
                 flag = true;
                 tran.Commit();
             }
-            catch (OdbcException e)
+            catch (Exception e)
             {
                 tran.Rollback();
                 flag = false;
+                conn.Close();
                 throw e;
             }
             conn.Close();

@@ -112,6 +112,7 @@ namespace BuildSQL
                 if (r["index_name"].ToString().ToLower().Trim()=="primary")
                     pks.Add(r["column_name"].ToString());
             }
+            conn.Close();
             return pks;
         }
 
@@ -133,16 +134,24 @@ namespace BuildSQL
             DataSet ds = new DataSet();
             MySqlConnection conn = new MySqlConnection(ni.ConnectionString);
             conn.Open();
-            //确定自动使用的数据库
-            MySqlCommand cmd = new MySqlCommand("use "+ni.DataBaseName+";",conn);
-            cmd.ExecuteNonQuery();
-            string tableName = b.getTableNameFromSQL(selectSQL);
-            MySqlDataAdapter ododa = new MySqlDataAdapter(selectSQL, conn);
-            if (bolAll)
-                ododa.Fill(ds, tableName);
-            else
-                ododa.Fill(ds, 0, 100, tableName);
-            return ds.Tables[0];
+            try
+            {
+                //确定自动使用的数据库
+                MySqlCommand cmd = new MySqlCommand("use "+ni.DataBaseName+";",conn);
+                cmd.ExecuteNonQuery();
+                string tableName = b.getTableNameFromSQL(selectSQL);
+                MySqlDataAdapter ododa = new MySqlDataAdapter(selectSQL, conn);
+                if (bolAll)
+                    ododa.Fill(ds, tableName);
+                else
+                    ododa.Fill(ds, 0, 100, tableName);
+                return ds.Tables[0];
+            }
+            finally
+            {
+                // A query that fails hands its connection back too.
+                conn.Close();
+            }
         }
 
 
@@ -178,7 +187,8 @@ namespace BuildSQL
             {
                 List<string> sqls = b.generateSQL(node, dt, dt.TableName);
                 // USE runs inside the transaction before the generated statements so they target
-                // this node's database; any exception rolls back all of them and is rethrown.
+                // this node's database; any exception rolls back all of them, closes the connection
+                // and is rethrown.
                 command.CommandText = "use " + ni.DataBaseName;
                 command.ExecuteNonQuery();
                 foreach (string sql in sqls)
@@ -193,6 +203,7 @@ namespace BuildSQL
             {
                 trans.Rollback();
                 bol = false;
+                conn.Close();
                 throw e;
             }
             conn.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using MySql.Data.MySqlClient;
@@ -44,6 +45,16 @@ namespace BuildSQL.Tests
                 conn.Open();
                 return new MySqlCommand(sql, conn).ExecuteScalar();
             }
+        }
+
+        /// <summary>
+        /// The test user's connections to the server, once the pools have closed their idle ones.
+        /// </summary>
+        public static long Connections()
+        {
+            global::MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+            Thread.Sleep(200);
+            return (long)Scalar("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER = SUBSTRING_INDEX(USER(), '@', 1)");
         }
 
         /// <summary>

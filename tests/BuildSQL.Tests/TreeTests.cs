@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -61,14 +62,29 @@ namespace BuildSQL.Tests
             Assert.Contains("Access denied", errInfor);
         }
 
+        [Theory]
+        [InlineData("net")]
+        [InlineData("odbc")]
+        public void QueriesHandTheirConnectionsBack(string driver)
+        {
+            TreeNode users = TestDb.Open(driver, "buildsql_test", "users");
+            PublicCall call = new PublicCall();
+            long before = TestDb.Connections();
+            Assert.Equal(2, call.select(users, "SELECT * FROM users", false).Rows.Count);
+            Assert.ThrowsAny<Exception>(() => call.select(users, "SELECT * FROM no_such_table", false));
+            Assert.Equal(before, TestDb.Connections());
+        }
+
         [Fact]
         public void ColumnsShowTheirTypeAndMarkThePrimaryKey()
         {
             TreeNode users = TestDb.Open("net", "buildsql_test", "users");
+            long before = TestDb.Connections();
             Main.loadChildren(users);
             Assert.Equal(new[] { "id(PK,int(11))", "name(varchar(50))" }, users.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(new[] { "key", "column" }, users.Nodes.Cast<TreeNode>().Select(n => n.ImageKey));
             Assert.Equal(new List<string> { "id" }, new PublicCall().getPrimaryKey(users, "users"));
+            Assert.Equal(before, TestDb.Connections());
         }
     }
 }
