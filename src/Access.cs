@@ -119,8 +119,9 @@ namespace BuildSQL
         {
             NodeInfor ni = NodeInfor.toNodeInfor(node.Tag);
             Database database = new Database();
-            // WHERE 1 = 0 returns no rows, so only the column layout of the table is fetched.
-            DataTable Tables = database.Select("SELECT * From " + node.Text + " WHERE 1 = 0", ni.ConnectionString);
+            // WHERE 1 = 0 returns no rows, so only the column layout of the table is fetched. The
+            // name is bracketed, so a name with a space or a reserved word still works.
+            DataTable Tables = database.Select("SELECT * From [" + node.Text + "] WHERE 1 = 0", ni.ConnectionString);
             return Tables;
         }
 

@@ -13,7 +13,7 @@ namespace BuildSQL
         /// 为标识符加上反引号
         /// </summary>
         /// <param name="name">标识符</param>
-        private static string quoteName(string name)
+        internal static string quoteName(string name)
         {
             return "`" + (name ?? "").Replace("`", "``") + "`";
         }

@@ -120,8 +120,9 @@ namespace BuildSQL
         {
             NodeInfor ni = NodeInfor.toNodeInfor(node.Tag);
             // The table is qualified with the database name because the connection string may name
-            // another default database.
-            MySqlDataAdapter mda = new MySqlDataAdapter("SELECT * From "+ni.DataBaseName+"."+node.Text + " WHERE 1 = 0", ni.ConnectionString);
+            // another default database. Both are quoted, so a name with a space or a reserved word
+            // still works.
+            MySqlDataAdapter mda = new MySqlDataAdapter("SELECT * From "+MySql.quoteName(ni.DataBaseName)+"."+MySql.quoteName(node.Text) + " WHERE 1 = 0", ni.ConnectionString);
             DataSet ds = new DataSet();
             mda.Fill(ds);
             return ds.Tables[0];

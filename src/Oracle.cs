@@ -153,8 +153,9 @@ namespace BuildSQL
             NodeInfor ni = NodeInfor.toNodeInfor(node.Tag);
             Database database = new Database();
             // The table is qualified with the owner held in DataBaseName, and WHERE 1 = 0 fetches
-            // only the column layout.
-            DataTable Tables = database.Select("SELECT * From " + ni.DataBaseName + "." + node.Text + " WHERE 1 = 0", ni.ConnectionString);
+            // only the column layout. The table name is quoted as the dictionary holds it, so a
+            // name with a space or a reserved word still works.
+            DataTable Tables = database.Select("SELECT * From " + ni.DataBaseName + ".\"" + node.Text + "\" WHERE 1 = 0", ni.ConnectionString);
             return Tables;
         }
 

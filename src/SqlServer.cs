@@ -134,9 +134,10 @@ namespace BuildSQL
         {
             NodeInfor nodeInfor = NodeInfor.toNodeInfor(node.Tag);
             Database db = new Database();
-            // WHERE 1 = 0 returns the column layout with no rows.
+            // WHERE 1 = 0 returns the column layout with no rows. The table name is bracketed, so
+            // a name with a space or a reserved word still works.
             DataTable dt = db.Select(@"SELECT * From " + nodeInfor.DataBaseName +
-                ".dbo." + node.Text + " WHERE 1 = 0",
+                ".dbo.[" + node.Text.Replace("]", "]]") + "] WHERE 1 = 0",
                 nodeInfor.ConnectionString);
             return dt;
         }

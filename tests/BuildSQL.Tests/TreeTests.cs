@@ -48,6 +48,9 @@ namespace BuildSQL.Tests
             Assert.Contains("Public Property name As String", vb);
             Assert.Contains("Public Sub New()\r\n        m_id=\"\"", vb);
             Assert.Contains("public String getname()", classes.OutEntityJavaClass(users.Text, columns));
+
+            TestDb.Execute("CREATE TABLE IF NOT EXISTS buildsql_test.`order lines` (id INT PRIMARY KEY)");
+            Assert.Equal("id", new PublicCall().getAllColumn(TestDb.Open(driver, "buildsql_test", "order lines")).Columns[0].ColumnName);
         }
 
         [Theory]
