@@ -62,6 +62,7 @@ namespace BuildSQL
         private void expSQL()
         {
             string strfileName = txtFilePath.Text;
+            StreamWriter sw = null;
             try
             {
                 if (strfileName == "")
@@ -84,7 +85,7 @@ namespace BuildSQL
 
                 // File.Delete does nothing if the file does not exist.
                 File.Delete(strfileName);
-                StreamWriter sw = File.CreateText(strfileName);
+                sw = File.CreateText(strfileName);
 
                 progressBar1.Value = 1; //进度条显示值
                 System.Windows.Forms.Application.DoEvents();  //强制刷新窗口
@@ -137,6 +138,12 @@ namespace BuildSQL
             {
                 System.Windows.Forms.MessageBox.Show("导出出错！错误原因：" + e.Message, "提示信息",
                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                // Releases the file. Closing it can fail again after a write error, which the
+                // message above already reports.
+                if (sw != null)
+                {
+                    try { sw.Close(); } catch { }
+                }
             }
 
 
@@ -146,6 +153,7 @@ namespace BuildSQL
         {
 
             string strfileName = txtFilePath.Text;
+            Excel.Application xlsApp = null;
             try
             {
 
@@ -161,7 +169,7 @@ namespace BuildSQL
                 progressBar1.Maximum = 10 + dt.Rows.Count;
                 progressBar1.Visible = true; //显示进度条
                 //定义Excel操作对象
-                Excel.Application xlsApp = new Excel.ApplicationClass();
+                xlsApp = new Excel.ApplicationClass();
                 if (xlsApp == null)
                 {
                     MessageBox.Show("无法创建Excel对象，可能您的机子未安装Excel");
@@ -240,6 +248,12 @@ namespace BuildSQL
             {
                 System.Windows.Forms.MessageBox.Show("导出Excel出错！错误原因：" + e.Message, "提示信息",
                 System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                // Ends the hidden Excel that the failed step left running, unless it has already
+                // gone.
+                if (xlsApp != null)
+                {
+                    try { Kill(xlsApp); } catch { }
+                }
                 return;
             }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -59,6 +60,11 @@ namespace BuildSQL.Tests
             Assert.Equal(new object[] { "id", "name" }, rows[0]);
             Assert.Equal(new object[] { "1", "O'Neil" }, rows[1]);
             Assert.Equal(new object[] { "2", null }, rows[2]);
+
+            // A save that fails ends the hidden Excel as a successful one does.
+            int[] running = Process.GetProcessesByName("cat").Select(p => p.Id).ToArray();
+            Assert.False(Export("excel", Path.Combine(Path.GetTempPath(), "no-such-folder", "buildsql-export.xlsx")));
+            Assert.DoesNotContain(Process.GetProcessesByName("cat"), p => !running.Contains(p.Id));
         }
 
         [Fact]
