@@ -175,8 +175,8 @@ namespace BuildSQL
             command.Transaction = trans;
             try
             {
-                // All generated statements run in one transaction; any OleDbException rolls back
-                // every statement and is rethrown to the caller.
+                // All generated statements run in one transaction; any exception rolls back every
+                // statement and is rethrown to the caller.
                 List<string> sqls = b.generateSQL(node,dt, dt.TableName);
                 foreach (string sql in sqls)
                 {
@@ -187,14 +187,13 @@ namespace BuildSQL
                  bol = true;
                  trans.Commit();
             }
-            catch (OleDbException e)
+            catch (Exception e)
             {
                  trans.Rollback();
                 bol = false;
+                conn.Close();
                 throw e;
             }
-            // The connection is closed only on success; on error the exception leaves before this
-            // line.
             conn.Close();
             return bol;
         }

@@ -54,9 +54,9 @@ namespace BuildSQL
         public int Execute(string sql, string connectionString)
         {
             int i = 0;
+            OleDbConnection cn = new OleDbConnection(connectionString);
             try
             {
-                OleDbConnection cn = new OleDbConnection(connectionString);
                 cn.Open();
                 OleDbCommand cmd = new OleDbCommand();
                 cmd.Connection = cn;
@@ -70,7 +70,9 @@ namespace BuildSQL
             {
                 //错误处理
                 i = 0;               
-                // OleDbException goes back to the caller. Other exceptions propagate unchanged.
+                // OleDbException goes back to the caller after the connection is closed. Other
+                // exceptions propagate unchanged.
+                cn.Close();
                 throw e;
             }
             return i;

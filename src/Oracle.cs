@@ -204,8 +204,8 @@ namespace BuildSQL
             command.Transaction = trans;
             try
             {
-                // All generated statements share one transaction; an OleDbException rolls them all
-                // back and is rethrown.
+                // All generated statements share one transaction; any exception rolls them all
+                // back, closes the connection and is rethrown.
                 List<string> sqls = b.generateSQL(node, dt, dt.TableName);
                 foreach (string sql in sqls)
                 {
@@ -215,10 +215,11 @@ namespace BuildSQL
                 bol = true;
                 trans.Commit();
             }
-            catch (OleDbException e)
+            catch (Exception e)
             {
                 trans.Rollback();
                 bol = false;
+                conn.Close();
                 throw e;
             }
             conn.Close();

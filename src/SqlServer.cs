@@ -207,12 +207,13 @@ namespace BuildSQL
                 isUpdateSucceed = true;
                 trans.Commit();
             }
-            catch (OleDbException e)
+            catch (Exception e)
             {
-                // An OleDbException rolls back every statement already run, then is rethrown to
-                // the caller.
+                // Any exception rolls back every statement already run, closes the connection,
+                // then is rethrown to the caller.
                 trans.Rollback();
                 isUpdateSucceed = false;
+                cn.Close();
                 throw e;
             }
             cn.Close();
