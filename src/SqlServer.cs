@@ -30,10 +30,10 @@ namespace BuildSQL
                 tNode.Text = dr[0].ToString();
                 NodeInfor dbNode = new NodeInfor(nodeInfor);
                 // The child connection string is derived by text replacement. For example,
-                // "...Initial Catalog=master" becomes "...Initial Catalog=Sales". Replace is
-                // case-sensitive and replaces every occurrence of "master".
+                // "...Initial Catalog=master" becomes "...Initial Catalog=Sales". Only the catalog
+                // is replaced, so a user or password holding "master" stays as it was.
                 dbNode.ConnectionString =
-                    dbNode.ConnectionString.Replace("master", tNode.Text);
+                    dbNode.ConnectionString.Replace("Initial Catalog=master", "Initial Catalog=" + tNode.Text);
                 dbNode.NodeType = "db";
                 dbNode.DataBaseName = tNode.Text;
                 tNode.Tag = dbNode;
