@@ -133,14 +133,14 @@ namespace BuildSQL
             }
             NodeInfor ni = NodeInfor.toNodeInfor(node.Tag);
            
-            string safeTableName = tableName.ToUpper().Replace("'", "''");
-            // user_cons_columns and user_constraints only cover objects of the connected user, so
-            // keys of tables owned by other users are not found here; constraint type 'P' marks a
-            // primary key.
-            string orackeSQL = "SELECT column_name FROM user_cons_columns WHERE table_name='" + safeTableName + "' " +
-                " AND constraint_name IN (SELECT constraint_name FROM user_constraints WHERE table_name='" +
-                safeTableName + "' AND constraint_type='P')";
+            // The keys are read for the table of the owner held in DataBaseName, which need not be
+            // the connected user; constraint type 'P' marks a primary key.
+            string orackeSQL = "SELECT column_name FROM all_cons_columns WHERE owner=? AND table_name=? " +
+                " AND constraint_name IN (SELECT constraint_name FROM all_constraints WHERE owner=? AND table_name=?" +
+                " AND constraint_type='P')";
             OleDbDataAdapter ododa = new OleDbDataAdapter(orackeSQL, ni.ConnectionString);
+            foreach (string value in new string[] { ni.DataBaseName, tableName.ToUpper(), ni.DataBaseName, tableName.ToUpper() })
+                ododa.SelectCommand.Parameters.AddWithValue("?", value);
             DataTable pkTable = new DataTable();
             ododa.Fill(pkTable);
             foreach (DataRow pkRow in pkTable.Rows)
