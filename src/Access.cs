@@ -130,13 +130,13 @@ namespace BuildSQL
             Base b = new Base();
             NodeInfor ni =  NodeInfor.toNodeInfor(node.Tag);
             OleDbDataAdapter ododa = new OleDbDataAdapter(selectSQL, ni.ConnectionString);
-            string tableNmea = b.getTableNameFromSQL(selectSQL);
+            string tableName = b.getTableNameFromSQL(selectSQL);
             DataSet ds = new DataSet();
             // When bolAll is false only the first 100 rows are loaded, starting at row 0.
             if (bolAll)
-                ododa.Fill(ds, tableNmea);
+                ododa.Fill(ds, tableName);
             else
-                ododa.Fill(ds, 0, 100, tableNmea);
+                ododa.Fill(ds, 0, 100, tableName);
             // The returned table is the first in the DataSet, named after the table parsed from
             // the SQL.
             return ds.Tables[0];

@@ -13,7 +13,7 @@ namespace BuildSQL
         private string _DatabaseType;
         private string _DataBaseName;
         private string _ConnectionString;
-        private string _drvierType;
+        private string _driverType;
 
         /// <summary>
         /// Every field starts as an empty string, never null.
@@ -25,7 +25,7 @@ namespace BuildSQL
             this._DatabaseType = "";
             this._DataBaseName = "";
             this._ConnectionString = "";
-            this._drvierType = "";
+            this._driverType = "";
         }
         /// <summary>
         /// 复制一个NodeInfor
@@ -39,7 +39,7 @@ namespace BuildSQL
             this._NodeType = nodeInfor.NodeType;
             this._DatabaseType = nodeInfor.DatabaseType;
             this._DataBaseName = nodeInfor.DataBaseName;
-            this._drvierType = nodeInfor.DriverType;
+            this._driverType = nodeInfor.DriverType;
             this._ConnectionString = nodeInfor.ConnectionString;
         }
 
@@ -119,11 +119,11 @@ namespace BuildSQL
         {
             get
             {
-                return this._drvierType;
+                return this._driverType;
             }
             set
             {
-                this._drvierType = value;
+                this._driverType = value;
             }
         }
     }

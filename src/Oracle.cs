@@ -135,10 +135,10 @@ namespace BuildSQL
            
             // The keys are read for the table of the owner held in DataBaseName, which need not be
             // the connected user; constraint type 'P' marks a primary key.
-            string orackeSQL = "SELECT column_name FROM all_cons_columns WHERE owner=? AND table_name=? " +
+            string oracleSQL = "SELECT column_name FROM all_cons_columns WHERE owner=? AND table_name=? " +
                 " AND constraint_name IN (SELECT constraint_name FROM all_constraints WHERE owner=? AND table_name=?" +
                 " AND constraint_type='P')";
-            OleDbDataAdapter ododa = new OleDbDataAdapter(orackeSQL, ni.ConnectionString);
+            OleDbDataAdapter ododa = new OleDbDataAdapter(oracleSQL, ni.ConnectionString);
             foreach (string value in new string[] { ni.DataBaseName, tableName.ToUpper(), ni.DataBaseName, tableName.ToUpper() })
                 ododa.SelectCommand.Parameters.AddWithValue("?", value);
             DataTable pkTable = new DataTable();
@@ -164,12 +164,12 @@ namespace BuildSQL
             Base b = new Base();
             NodeInfor ni = NodeInfor.toNodeInfor(node.Tag);
             OleDbDataAdapter ododa = new OleDbDataAdapter(selectSQL, ni.ConnectionString);
-            string tableNmea = b.getTableNameFromSQL(selectSQL);
+            string tableName = b.getTableNameFromSQL(selectSQL);
             DataSet ds = new DataSet();
             if (bolAll)
-                ododa.Fill(ds, tableNmea);
+                ododa.Fill(ds, tableName);
             else
-                ododa.Fill(ds, 0, 100, tableNmea);
+                ododa.Fill(ds, 0, 100, tableName);
             return ds.Tables[0];
         }
 
