@@ -166,8 +166,8 @@ namespace BuildSQL
             try
             {
                 //选择数据库
-                OdbcCommand myOleDbCommand1 = new OdbcCommand("use " + quoteName(nodeInfor.DataBaseName) + ";", conn);
-                myOleDbCommand1.ExecuteNonQuery();
+                OdbcCommand cmd = new OdbcCommand("use " + quoteName(nodeInfor.DataBaseName) + ";", conn);
+                cmd.ExecuteNonQuery();
                 string tableName = baseObj.getTableNameFromSQL(selectSQL);
                 OdbcDataAdapter oda = new OdbcDataAdapter(selectSQL, conn);
                 if (bolAll) oda.Fill(ds, tableName);

@@ -141,11 +141,11 @@ namespace BuildSQL
                 MySqlCommand cmd = new MySqlCommand("use "+ni.DataBaseName+";",conn);
                 cmd.ExecuteNonQuery();
                 string tableName = b.getTableNameFromSQL(selectSQL);
-                MySqlDataAdapter ododa = new MySqlDataAdapter(selectSQL, conn);
+                MySqlDataAdapter mda = new MySqlDataAdapter(selectSQL, conn);
                 if (bolAll)
-                    ododa.Fill(ds, tableName);
+                    mda.Fill(ds, tableName);
                 else
-                    ododa.Fill(ds, 0, 100, tableName);
+                    mda.Fill(ds, 0, 100, tableName);
                 return ds.Tables[0];
             }
             finally

@@ -145,11 +145,11 @@ namespace BuildSQL
         public DataTable select(TreeNode node, string selectSQL, bool bolAll)
         {
             NodeInfor nodeInfor = NodeInfor.toNodeInfor(node.Tag);
-            Base @base = new Base();
+            Base b = new Base();
             OleDbDataAdapter da = new OleDbDataAdapter(selectSQL,
                 nodeInfor.ConnectionString);
             DataSet ds = new DataSet();
-            string tableName = @base.getTableNameFromSQL(selectSQL);
+            string tableName = b.getTableNameFromSQL(selectSQL);
             // When bolAll is false, only the first 100 rows are loaded, starting at record 0.
             if (bolAll)
                 da.Fill(ds, tableName);
@@ -180,7 +180,7 @@ namespace BuildSQL
         public bool update(TreeNode node, DataTable dt)
         {
             bool isUpdateSucceed;
-            Base @base = new Base();
+            Base b = new Base();
 
             NodeInfor nodeInfor = NodeInfor.toNodeInfor(node.Tag);
             OleDbConnection cn = new OleDbConnection(nodeInfor.ConnectionString);
@@ -194,7 +194,7 @@ namespace BuildSQL
             cmd.Transaction = trans;
             try
             {
-                List<string> listSql = @base.generateSQL(node, dt, dt.TableName);
+                List<string> listSql = b.generateSQL(node, dt, dt.TableName);
                 //使用数据库
                 cmd.CommandText = "use " + nodeInfor.DataBaseName;
                 cmd.ExecuteNonQuery();
