@@ -403,7 +403,7 @@ namespace BuildSQL
                 {
                     iStart++; //不包括分隔符
                     words = SQLString.Substring(iStart,i-iStart).Trim() .ToLower(); //可能单词带有括号
-                    setKeysStyle(words,(int)iStart);
+                    setKeysStyle(words,iStart);
                     iStart = i;
                 }
             }
